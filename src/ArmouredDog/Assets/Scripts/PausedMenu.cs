@@ -49,11 +49,13 @@ public class PausedMenu : MonoBehaviour
     public void Restart()                               //Resets the game upon the click of button
     {
         Time.timeScale = 1f;                            //Disables the time freeze
+        gameIsPaused = false;                           //The next scene starts unpaused
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);     //Reloads the current scene
     }
     public void Menu()
     {
         Time.timeScale = 1f;                            //Disables the time freeze
+        gameIsPaused = false;                           //The next scene starts unpaused
         SceneManager.LoadScene(0);
     }
     public void QuitGame()                              //Exits the application/game
