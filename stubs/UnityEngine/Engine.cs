@@ -25,7 +25,7 @@ namespace UnityEngine
             if (Time.timeScale > 0f)
             {
                 Broadcast("FixedUpdate");
-                Physics.Step(SceneManager.objects.Where(o => o.activeInHierarchy).ToList(), Time.deltaTime);
+                Physics.Step(SceneManager.shown.ToList(), Time.deltaTime);
             }
             Broadcast("Update");
             foreach (var c in coroutines.ToList().Where(c => c.due <= Time.now + 1e-6))
@@ -89,7 +89,7 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> Behaviours()
         {
-            return SceneManager.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            return Object.FindObjectsOfType<MonoBehaviour>().ToList();
         }
 
         private static void Broadcast(string message)

@@ -62,7 +62,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return SceneManager.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+            return SceneManager.shown.SelectMany(o => o.components.OfType<T>()).ToArray();
         }
 
         private static GameObject Owner(Object obj)
@@ -128,7 +128,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return SceneManager.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+            return SceneManager.shown.FirstOrDefault(o => o.name == name);
         }
 
         public void SetActive(bool value)

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.SceneManagement: a build list of named scene builders (Unity can't be had here).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
@@ -20,6 +21,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();    //The active scene's objects
+        internal static IEnumerable<GameObject> shown => objects.Where(o => o.activeInHierarchy);
         private static readonly List<(string name, Action build)> buildList = new List<(string, Action)>();
         private static string activeName;
         private static int pending = -1;
