@@ -92,7 +92,11 @@ public class EnemyTests : Playing
         UnityEngine.Object.Destroy(fish);
         Run("wait 90");
         Assert.Equal(10f, sandwich.transform.position.x);               //4 s circling
+        Rigidbody body = sandwich.GetComponent<Rigidbody>();
         Run("wait 40");
-        Assert.True(sandwich.transform.position.x < 8f);                //Then it charges
+        Assert.True(sandwich.transform.position.x < 10f);               //Then it charges
+        Assert.InRange(body.velocity.x, -0.4f, -0.1f);                  //Once: one impulse, not one a step
+        Run("wait 220");
+        Assert.InRange(body.velocity.x, -0.4f, -0.1f);                  //And again 5 s later
     }
 }

@@ -31,6 +31,7 @@ public class FlyingSandwich : MonoBehaviour
     private float normalRotation;                   //Neutral rotation value
     private float count;                            //Charge timer
     private int currentHealth;                      //Debugging value
+    private bool charging;                          //True while a charge is under way
 
 
     [SerializeField]
@@ -68,8 +69,9 @@ public class FlyingSandwich : MonoBehaviour
         {
             Charging();                                                                     //Rotate around the player
         }
-        else if (count <= 0)                                                                //other wise
+        else if (count <= 0 && !charging)                                                   //other wise, once a charge
         {
+            charging = true;
             StartCoroutine(ChargeTime());                                                   //Do the charge on the player
             normalRotation = increaseRotation;
         }
@@ -93,6 +95,7 @@ public class FlyingSandwich : MonoBehaviour
             count = timer;
 
         }
+        charging = false;
 
     }
     void OnCollisionEnter(Collision collision)                  //Collisions
