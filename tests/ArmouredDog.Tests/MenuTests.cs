@@ -27,10 +27,11 @@ public class MenuTests : Playing
     {
         StartGame();
         GameObject ghost = Spawn(Scenes.GhostPrefab, 0f, 20f);
-        Assert.Contains("[Resume]", Run("press Escape"));
+        Assert.Contains("[Resume]", Run("wait 40", "press Escape"));   //The dog shot is ready
         (float time, Vector3 dog, Vector3 enemy) = (Time.time, Player.transform.position, ghost.transform.position);
         Run("wait 50", "hold W 50", "press Mouse0");
         Assert.Equal((time, dog, enemy), (Time.time, Player.transform.position, ghost.transform.position));
+        Assert.Null(GameObject.Find("Dog(Clone)"));
         Assert.DoesNotContain("[Resume]", Run("press Escape", "wait 1"));
         Assert.True(Time.time > time);
 

@@ -92,7 +92,6 @@ public class PlayerController : MonoBehaviour
             if (knockBackCounter <= 0)
             {
                 PlayerMovement();
-                Shooting();
             }
             else
             {
@@ -100,6 +99,14 @@ public class PlayerController : MonoBehaviour
             }
         }
          
+    }
+
+    void Update()                                                //Key-downs last one frame, so shooting is read every frame
+    {
+        if (currentHealth > 0 && knockBackCounter <= 0 && Time.timeScale > 0)     //Alive, not knocked back, not paused
+        {
+            Shooting();
+        }
     }
 
     void PlayerMovement()                                               //Controls the game object
