@@ -25,8 +25,8 @@ public class PlayerTests : Playing
     {
         StartGame();
         float stand = Peak("press Space");
-        float walk = Peak("hold W 5", "press W Space");
-        float sprint = Peak("hold LeftShift W 5", "press LeftShift W Space");
+        float walk = Peak("hold W 5", "hold W Space 2");
+        float sprint = Peak("hold LeftShift W 5", "hold LeftShift W Space 2");
         float twice = Peak("press Space", "wait 10", "press Space");
         Assert.True(0.5f < stand && stand < walk && walk < sprint, $"{stand} {walk} {sprint}");
         Assert.Equal(stand, twice, 0.01f);

@@ -22,6 +22,7 @@ public class PlayerController : MonoBehaviour
     private readonly float timeLapse = 0.8f;            //Cooldown for the dog ability
     private readonly float jumpForce = 250;             //Jump force multiplier because local = x + force
     private bool running;                               //Toggling to see if the character is running
+    private bool jumpPressed;                           //Space went down since the last physics step
     private float knockBackCounter;                     //Processing the counter that happens every time floating enemies damage the player
 
 
@@ -101,11 +102,12 @@ public class PlayerController : MonoBehaviour
          
     }
 
-    void Update()                                                //Key-downs last one frame, so shooting is read every frame
+    void Update()                                                //Key-downs last one frame, so shooting and jumping are read every frame
     {
         if (currentHealth > 0 && knockBackCounter <= 0 && Time.timeScale > 0)     //Alive, not knocked back, not paused
         {
             Shooting();
+            jumpPressed = jumpPressed || Input.GetKeyDown(KeyCode.Space);
         }
     }
 
@@ -131,7 +133,7 @@ public class PlayerController : MonoBehaviour
         }
         //isOnGround because if we hit the enemy projectile it would make an infinite fly.
         //Also if the player would float up
-        if (Input.GetKeyDown(KeyCode.Space) && isOnGround)      //Jump when space and on the ground
+        if (jumpPressed && isOnGround)                          //Jump when space and on the ground
         {
             if (!isWalking && isOnGround && !running)                              //walking is necessary as the distance otherwise would be way too short
             {
@@ -154,6 +156,7 @@ public class PlayerController : MonoBehaviour
                 isOnGround = false;
             }
         }
+        jumpPressed = false;                                    //A press in the air is not kept for the landing
           if (Input.GetKey(KeyCode.LeftShift) && Input.GetKey(KeyCode.W))              //Sprint 
         {
             transform.Translate(Vector3.forward * speed * sprint * Time.deltaTime);     //Speed movement times sprint speed
