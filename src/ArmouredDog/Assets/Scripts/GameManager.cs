@@ -63,14 +63,14 @@ public class GameManager : MonoBehaviour
         for (int i = 0; i < Enemies; i++)
         {
             int randomMonster = Random.Range(0, monsters.Count);                //Store a value of which enemy to spawn
-            GameObject monster = Instantiate(monsters[randomMonster]);          //Spawn random enemy
+            Instantiate(monsters[randomMonster]);                               //Spawn random enemy
         }
 
     }
     private void PowerUpSpawner()                                                // Power up randomize spawn by a round
     {
         int randomPowerUp = Random.Range(0, powerUps.Count);                    //RNG numbers 0-Count 1
-        GameObject powerUp = Instantiate(powerUps[randomPowerUp]);              //Instantiate a random object
+        Instantiate(powerUps[randomPowerUp]);                                   //Instantiate a random object
     }
     public void ScoreUpdate(int updateScore)                                    //Updates the score in-game
     {
