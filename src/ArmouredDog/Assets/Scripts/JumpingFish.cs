@@ -42,7 +42,6 @@ public class JumpingFish : MonoBehaviour
         player = GameObject.Find("Player");                                                 //Gets the player
         cam = GameObject.Find("Main Camera");                                               //Gets the camera
         healthbar.SetMaxHealth(maxHealth);                                                  //Sets the max health
-        currentHealth = maxHealth;                                                          //Max == current
         currentHealth = maxHealth;                                                          //Puts the current health to max health
         transform.position = RandomSpawnPos();
     }
