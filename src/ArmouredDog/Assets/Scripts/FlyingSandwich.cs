@@ -67,7 +67,7 @@ public class FlyingSandwich : MonoBehaviour
         count -= 1 * Time.deltaTime;                                                        //reduces countdown until zero
         if (count > 0)                                                                      //if not zero
         {
-            Charging();                                                                     //Rotate around the player
+            Circling();                                                                     //Rotate around the player
         }
         else if (count <= 0 && !charging)                                                   //other wise, once a charge
         {
@@ -121,7 +121,7 @@ public class FlyingSandwich : MonoBehaviour
     {
         return new Vector3(Random.Range(-29, 29), 0.4f, Random.Range(-29, 29));
     }
-    private void Charging()
+    private void Circling()
     {
         //Update the rotation speed to make it slower otherwise it will not go in the direction the player was
         normalRotation += increaseRotation * Time.deltaTime;
